@@ -53,14 +53,16 @@ public static class Game
     {
         for (int i = 0; i < n; i++)
         {
+            var player = Player();
             var ground = GameObject.FindGameObjectWithTag("ground");
-            if (grounded && Player() != null && ground != null)
+            if (grounded && player != null && ground != null)
             {
-                Player().gameObject.SendMessage("OnCollisionStay", new Collision { gameObject = ground });
+                player.gameObject.SendMessage("OnCollisionStay", new Collision { gameObject = ground });
             }
+            var boxes = Engine.objects.Select(g => g.GetComponent<BoxCollider>()).Where(b => b != null).ToList();
             foreach (var d in Engine.objects.Where(g => destroyers.Contains(g.name)).ToList())
             {
-                foreach (var box in Engine.objects.Select(g => g.GetComponent<BoxCollider>()).Where(b => b != null && b.transform.position.y < d.transform.position.y).ToList())
+                foreach (var box in boxes.Where(b => b.transform.position.y < d.transform.position.y))
                 {
                     d.SendMessage("OnTriggerEnter", box);
                 }

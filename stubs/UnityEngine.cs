@@ -529,15 +529,23 @@ namespace UnityEngine
     {
         const string file = "PlayerPrefs.txt";
 
+        static Dictionary<string, string> values;
+
+        /// <summary>
+        /// The file is read once, at the first call of a start; each Set writes it whole.
+        /// </summary>
         static Dictionary<string, string> Read()
         {
-            var values = new Dictionary<string, string>();
-            foreach (var line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+            if (values == null)
             {
-                var kv = line.Split('=', 2);
-                if (kv.Length == 2)
+                values = new Dictionary<string, string>();
+                foreach (var line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
                 {
-                    values[kv[0]] = kv[1];
+                    var kv = line.Split('=', 2);
+                    if (kv.Length == 2)
+                    {
+                        values[kv[0]] = kv[1];
+                    }
                 }
             }
             return values;
@@ -545,8 +553,7 @@ namespace UnityEngine
 
         static void Write(string key, IFormattable value)
         {
-            var values = Read();
-            values[key] = value.ToString(null, CultureInfo.InvariantCulture);
+            Read()[key] = value.ToString(null, CultureInfo.InvariantCulture);
             File.WriteAllLines(file, values.Select(kv => kv.Key + "=" + kv.Value));
         }
 
@@ -562,7 +569,11 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => Write(key, value);
         public static void SetFloat(string key, float value) => Write(key, value);
-        public static void DeleteAll() => File.Delete(file);
+        public static void DeleteAll()
+        {
+            File.Delete(file);
+            values = null;
+        }
     }
 
     /// <summary>
