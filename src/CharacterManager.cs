@@ -174,7 +174,7 @@ public class CharacterManager : MonoBehaviour
             am.bought.Play();
 
 
-            Social.ReportProgress("ACHIEVEMENT_ID_2", 100.0, (bool success) => { });
+            Social.ReportProgress("ACHIEVEMENT_ID_1", 100.0, (bool success) => { });
         }
         else
         {

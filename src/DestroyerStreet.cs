@@ -4,8 +4,7 @@ public class DestroyerStreet : MonoBehaviour
 {
     private void OnTriggerEnter(Collider col)
     {
-        // Throws if the entering collider's object has no BoxCollider.
-        if (col.GetComponent<BoxCollider>().tag == "Enemy2")
+        if (col.tag == "Enemy2")
         {
             Destroy(col.gameObject);
         }

@@ -60,13 +60,13 @@ public class Dizo: MonoBehaviour
         transform.position = position;
 
         // Swipe lane change in steps of 1.2 per frame: from 0 it reaches 6 after five frames (1.2,
-        // 2.4, 3.6, 4.8, 6.0), then the flag clears. The exact != test relies on the step landing
-        // on 6, so a drifted start can overshoot until the clamp catches it.
+        // 2.4, 3.6, 4.8, 6.0), then the flag clears. A change begun between lanes stops at the road's
+        // edge at the latest, as its target is kept on the road.
         if ((position.x != oldpos + 6f) && (rightps == true))
         {
             position.x = position.x + 1.2f;
             transform.position = position;
-            if (position.x >= oldpos + 6f)
+            if (position.x >= Mathf.Clamp(oldpos + 6f, -6f, 6f))
             {
                 rightps = false;
             }
@@ -75,7 +75,7 @@ public class Dizo: MonoBehaviour
         {
             position.x = position.x - 1.2f;
             transform.position = position;
-            if (position.x <= oldpos - 6f)
+            if (position.x <= Mathf.Clamp(oldpos - 6f, -6f, 6f))
             {
                 leftps = false;
             }
@@ -346,7 +346,7 @@ public class Dizo: MonoBehaviour
                 if (swipe.x > 0)
                 {
                     // No lane change is started from the edge lane in the direction of the swipe.
-                    // oldpos records where the lane change began.
+                    // oldpos records where the lane change began; a new one replaces any under way.
                     if (isGrounded == true && position.x != 6f)
                     {
                         anim.SetInteger("RightAnim", 3);
@@ -354,6 +354,7 @@ public class Dizo: MonoBehaviour
                     if (position.x != 6f)
                     {
                         rightps = true;
+                        leftps = false;
                         oldpos = position.x;
                     }
                 }
@@ -366,6 +367,7 @@ public class Dizo: MonoBehaviour
                     if (position.x != -6f)
                     {
                         leftps = true;
+                        rightps = false;
                         oldpos = position.x;
                     }
                 }

@@ -116,6 +116,16 @@ public class JobTests
         Assert.Equal(-90f, p.rb.velocity.y);
     }
 
+    static void QuickSwipeDuringLaneChange(float endX)
+    {
+        Game.Run("swipe 200 0");
+        Input.touches.Add(new Touch { position = new Vector2(500f, 800f), phase = TouchPhase.Began });
+        Game.Run("wait 1");
+        Input.touches[0] = new Touch { position = new Vector2(endX, 800f), phase = TouchPhase.Ended };
+        Game.Run("wait 1");
+        Input.touches.Clear();
+    }
+
     [Fact]
     public void SwipesChangeLaneInFiveFramesNotFromTheEdgeAndIgnoreShortOrSlowTouches()
     {
@@ -142,6 +152,15 @@ public class JobTests
         Game.Run("swipe -200 0");
         Game.Run("wait 5");
         Assert.Equal(0f, p.transform.position.x, 3);
+        // A second swipe while a lane change is under way stops at the edge, so the next one still
+        // moves; one the other way turns back.
+        QuickSwipeDuringLaneChange(800f);
+        Game.Run("swipe -200 0");
+        Game.Run("wait 5");
+        Assert.Equal(0f, p.transform.position.x, 3);
+        QuickSwipeDuringLaneChange(200f);
+        Game.Run("wait 5");
+        Assert.Equal(-3.6f, p.transform.position.x, 3);
         Game.Run("swipe 0 200");
         Assert.Equal(14f, p.rb.velocity.y);
         Game.Run("swipe 0 -200");
@@ -330,7 +349,7 @@ public class JobTests
         Assert.Equal(500f, PlayerPrefs.GetFloat("Money"));
         Assert.Equal(1, PlayerPrefs.GetInt("buyedArtiz"));
         Assert.True(cm.artizDizo.activeSelf && !cm.dizo.activeSelf);
-        Assert.Equal(100.0, PlayGamesPlatform.Instance.progress["ACHIEVEMENT_ID_2"]);
+        Assert.Equal(new[] { "ACHIEVEMENT_ID_1" }, PlayGamesPlatform.Instance.progress.Keys);
         Game.Run("click dizo");
         Assert.Equal(0, PlayerPrefs.GetInt("CharacterChoose"));
         Game.Run("click artiz");
