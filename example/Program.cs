@@ -85,7 +85,7 @@ public static class Game
                 Input.keys.Remove(w[1]);
                 break;
             case "swipe":
-                Swipe(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
+                Swipe(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 5);
                 break;
             case "click":
                 Click(w[1]);
@@ -112,15 +112,16 @@ public static class Game
     }
 
     /// <summary>
-    /// A touch that begins, then ends dx, dy pixels away 0.1 s (six frames) later.
+    /// A touch that begins, stays still for a number of frames (five in the swipe command, 0.1 s in
+    /// all), then ends dx, dy pixels away.
     /// </summary>
-    static void Swipe(float dx, float dy)
+    public static void Swipe(float dx, float dy, int stillFrames)
     {
         var from = new Vector2(500f, 800f);
         Input.touches.Add(new Touch { position = from, phase = TouchPhase.Began });
         Frames(1);
         Input.touches[0] = new Touch { position = from, phase = TouchPhase.Stationary };
-        Frames(5);
+        Frames(stillFrames);
         Input.touches[0] = new Touch { position = new Vector2(from.x + dx, from.y + dy), phase = TouchPhase.Ended };
         Frames(1);
         Input.touches.Clear();

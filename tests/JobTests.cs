@@ -116,16 +116,6 @@ public class JobTests
         Assert.Equal(-90f, p.rb.velocity.y);
     }
 
-    static void QuickSwipeDuringLaneChange(float endX)
-    {
-        Game.Run("swipe 200 0");
-        Input.touches.Add(new Touch { position = new Vector2(500f, 800f), phase = TouchPhase.Began });
-        Game.Run("wait 1");
-        Input.touches[0] = new Touch { position = new Vector2(endX, 800f), phase = TouchPhase.Ended };
-        Game.Run("wait 1");
-        Input.touches.Clear();
-    }
-
     [Fact]
     public void SwipesChangeLaneInFiveFramesNotFromTheEdgeAndIgnoreShortOrSlowTouches()
     {
@@ -141,24 +131,21 @@ public class JobTests
         Game.Run("swipe -20 0");
         Game.Run("wait 5");
         Assert.Equal(6f, p.transform.position.x, 3);
-        Input.touches.Add(new Touch { position = new Vector2(500f, 800f), phase = TouchPhase.Began });
-        Game.Run("wait 1");
-        Input.touches[0] = new Touch { position = new Vector2(500f, 800f), phase = TouchPhase.Stationary };
-        Game.Run("wait 40");
-        Input.touches[0] = new Touch { position = new Vector2(200f, 800f), phase = TouchPhase.Ended };
-        Game.Run("wait 6");
-        Input.touches.Clear();
+        Game.Swipe(-300f, 0f, 40);
+        Game.Run("wait 5");
         Assert.Equal(6f, p.transform.position.x, 3);
         Game.Run("swipe -200 0");
         Game.Run("wait 5");
         Assert.Equal(0f, p.transform.position.x, 3);
         // A second swipe while a lane change is under way stops at the edge, so the next one still
         // moves; one the other way turns back.
-        QuickSwipeDuringLaneChange(800f);
+        Game.Run("swipe 200 0");
+        Game.Swipe(300f, 0f, 0);
         Game.Run("swipe -200 0");
         Game.Run("wait 5");
         Assert.Equal(0f, p.transform.position.x, 3);
-        QuickSwipeDuringLaneChange(200f);
+        Game.Run("swipe 200 0");
+        Game.Swipe(-300f, 0f, 0);
         Game.Run("wait 5");
         Assert.Equal(-3.6f, p.transform.position.x, 3);
         Game.Run("swipe 0 200");
