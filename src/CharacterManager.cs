@@ -23,14 +23,14 @@ public class CharacterManager : MonoBehaviour
     public Text aThousandFiftyHundred;
     public int choose;
     
-    private int buyed;
-    private int buyed1;
+    private int buyedArtiz;
+    private int buyedKeko;
 
     // Start is called before the first frame update
     void Start()
     {
-        buyed = PlayerPrefs.GetInt("buyedArtiz", 0);
-        buyed1 = PlayerPrefs.GetInt("buyedKeko", 0);
+        buyedArtiz = PlayerPrefs.GetInt("buyedArtiz", 0);
+        buyedKeko = PlayerPrefs.GetInt("buyedKeko", 0);
         // An unset CharacterChoose reads as 0, so new players start with dizo; any value outside
         // 0-2 activates no character.
         if (PlayerPrefs.GetInt("CharacterChoose") == 0)
@@ -162,9 +162,9 @@ public class CharacterManager : MonoBehaviour
             PlayerPrefs.SetFloat("Money", ui.highMoney);
             BuyBar.SetActive(false);
             Destroy(aThousand);
-            buyed = 1;
+            buyedArtiz = 1;
             // Unlock is persisted alongside the spend so ownership and balance stay consistent.
-            PlayerPrefs.SetInt("buyedArtiz", buyed);
+            PlayerPrefs.SetInt("buyedArtiz", buyedArtiz);
             tick.SetActive(false);
             tick1.SetActive(true);
             tick2.SetActive(false);
@@ -231,8 +231,8 @@ public class CharacterManager : MonoBehaviour
             PlayerPrefs.SetFloat("Money", ui.highMoney);
             BuyBar1.SetActive(false);
             Destroy(aThousandFiftyHundred);
-            buyed1 = 1;
-            PlayerPrefs.SetInt("buyedKeko", buyed1);
+            buyedKeko = 1;
+            PlayerPrefs.SetInt("buyedKeko", buyedKeko);
             tick.SetActive(false);
             tick1.SetActive(false);
             tick2.SetActive(true);

@@ -5,7 +5,7 @@ public class DeleteEmptyGO : MonoBehaviour
     /// <summary>
     /// Seconds of active play before this object removes itself.
     /// </summary>
-    private float i = 13f;
+    private float timer = 13f;
     private uiManager ui;
     private CameraAnm cmn;
 
@@ -21,8 +21,8 @@ public class DeleteEmptyGO : MonoBehaviour
         // periods.
         if (ui.gameOver == false && cmn.Play == true)
         {
-            i -= Time.deltaTime;
-            if (i <= 0)
+            timer -= Time.deltaTime;
+            if (timer <= 0)
             {
                 Destroy(gameObject);
             }

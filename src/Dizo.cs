@@ -14,7 +14,7 @@ public class Dizo: MonoBehaviour
     /// Static so it survives a scene reload; when it is 1 at Start, the run begins at once without
     /// the start button, and it is then reset to 0.
     /// </summary>
-    public static int c = 0;
+    public static int restart = 0;
     public Rigidbody rb;
     public Vector3 position;
     public uiManager ui;
@@ -36,15 +36,15 @@ public class Dizo: MonoBehaviour
         startButton = GameObject.Find("StartGame");
         // Restart path: the game starts immediately and the ad object is destroyed here without
         // the null check that StartGame uses.
-        if (c == 1)
+        if (restart == 1)
         {
             StartGame();
-            c = 0;
+            restart = 0;
             ar.reklamObjesi.Destroy();
         }
     }
 
-    private bool rightps, leftps;
+    private bool rightLaneChange, leftLaneChange;
 
     public bool start;
 
@@ -62,22 +62,22 @@ public class Dizo: MonoBehaviour
         // Swipe lane change in steps of 1.2 per frame: from 0 it reaches 6 after five frames (1.2,
         // 2.4, 3.6, 4.8, 6.0), then the flag clears. A change begun between lanes stops at the road's
         // edge at the latest, as its target is kept on the road.
-        if ((position.x != oldpos + 6f) && (rightps == true))
+        if ((position.x != oldpos + 6f) && (rightLaneChange == true))
         {
             position.x = position.x + 1.2f;
             transform.position = position;
             if (position.x >= Mathf.Clamp(oldpos + 6f, -6f, 6f))
             {
-                rightps = false;
+                rightLaneChange = false;
             }
         }
-        if ((position.x != (oldpos - 6f)) && (leftps == true))
+        if ((position.x != (oldpos - 6f)) && (leftLaneChange == true))
         {
             position.x = position.x - 1.2f;
             transform.position = position;
             if (position.x <= Mathf.Clamp(oldpos - 6f, -6f, 6f))
             {
-                leftps = false;
+                leftLaneChange = false;
             }
         }
 
@@ -353,8 +353,8 @@ public class Dizo: MonoBehaviour
                     }
                     if (position.x != 6f)
                     {
-                        rightps = true;
-                        leftps = false;
+                        rightLaneChange = true;
+                        leftLaneChange = false;
                         oldpos = position.x;
                     }
                 }
@@ -366,8 +366,8 @@ public class Dizo: MonoBehaviour
                     }
                     if (position.x != -6f)
                     {
-                        leftps = true;
-                        rightps = false;
+                        leftLaneChange = true;
+                        rightLaneChange = false;
                         oldpos = position.x;
                     }
                 }

@@ -7,7 +7,7 @@ public class DızoFCrash : MonoBehaviour
     /// <summary>
     /// Countdown in seconds before the crash animation fires.
     /// </summary>
-    private float fivesec = 10f;
+    private float timer = 10f;
 
     /// <summary>
     /// Lower-case start is not a Unity message, so this never runs; the field initializer sets the
@@ -15,17 +15,17 @@ public class DızoFCrash : MonoBehaviour
     /// </summary>
     private void start()
     {
-        fivesec = 10f;
+        timer = 10f;
     }
     private void LateUpdate()
     {
         fiatCrash = GetComponent<Animator>();
-        fivesec -= Time.deltaTime;
+        timer -= Time.deltaTime;
         // The Crush value is 1 for a single frame every 10 seconds and 0 on all other frames.
-        if (fivesec <= 0f)
+        if (timer <= 0f)
         {
             fiatCrash.SetInteger("Crush", 1);
-            fivesec = 10f;
+            timer = 10f;
         }
         else
         {

@@ -8,7 +8,7 @@ public class quickEnemyController : MonoBehaviour
     public CameraAnm cman;
     public AudioSource cars;
     public uiManager ui;
-    private bool speed = true; 
+    private bool fullSpeed = true; 
 
     // Start is called before the first frame update
     void Start()
@@ -22,7 +22,7 @@ public class quickEnemyController : MonoBehaviour
     {
         if (cman.Play)
         {
-            if (speed)
+            if (fullSpeed)
             {
                 // Inside FixedUpdate, Time.deltaTime returns the fixed step.
                 transform.Translate(new Vector3(0, -1, 0) * Time.deltaTime * ui.sp);
@@ -45,7 +45,7 @@ public class quickEnemyController : MonoBehaviour
         // Each touched collider's object needs a BoxCollider for these tag reads.
         if (cl.GetComponent<BoxCollider>().tag == "SahinCar" || cl.GetComponent<BoxCollider>().tag == "Doblos" || cl.GetComponent<BoxCollider>().tag == "TaxiCar" || cl.GetComponent<BoxCollider>().tag == "Enemy"  || cl.GetComponent<BoxCollider>().tag == "Enemy2" || cl.GetComponent<BoxCollider>().tag == "EnemyDolmus" || cl.GetComponent<BoxCollider>().tag == "IettEnemy" || cl.GetComponent<BoxCollider>().tag == "PoliceBarrier" || cl.GetComponent<BoxCollider>().tag == "Barrier" || cl.GetComponent<BoxCollider>().tag == "PoliceEnemy" || cl.GetComponent<BoxCollider>().tag == "BlueEnemyCar" || cl.GetComponent<BoxCollider>().tag == "EgoEnemyCar" || cl.GetComponent<BoxCollider>().tag == "RedEnemyCar" || cl.GetComponent<BoxCollider>().tag == "TrushEnemy" || cl.GetComponent<BoxCollider>().tag == "TruckEnemy" || cl.GetComponent<BoxCollider>().tag == "WhiteEnemyCar" || cl.GetComponent<BoxCollider>().tag == "CementEnemy" || cl.GetComponent<BoxCollider>().tag == "OrangeEnemyCar")
         {
-            speed = false;
+            fullSpeed = false;
         }
     }
 

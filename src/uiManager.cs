@@ -75,11 +75,11 @@ public class uiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Restart button: Dizo.Start begins the next run at once when c is 1.
+    /// Restart button: Dizo.Start begins the next run at once when restart is 1.
     /// </summary>
     public void Restart()
     {
-        Dizo.c = 1;
+        Dizo.restart = 1;
         SceneManager.LoadScene("TrrekRun");
     }
 }

@@ -16,7 +16,7 @@ public class JobTests
     {
         PlayerPrefs.DeleteAll();
         uiManager.deathCount = 0;
-        Dizo.c = 0;
+        Dizo.restart = 0;
         Game.grounded = true;
         Input.keys.Clear();
         Input.touches.Clear();
@@ -235,7 +235,7 @@ public class JobTests
         Game.Run("hit Enemy");
         Game.Run("click restart");
         Game.Run("wait 1");
-        Assert.Equal(0, Dizo.c);
+        Assert.Equal(0, Dizo.restart);
         Assert.Null(GameObject.Find("StartGame"));
         Assert.False(Game.Player().ui.gameOver);
         Game.Run("wait 60");
