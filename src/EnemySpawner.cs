@@ -8,7 +8,7 @@ public class EnemySpawner : MonoBehaviour
 {
     public GameObject[] cars;
     private int carNo;
-    private int a;
+    private int diziIndex;
    
 
     /// <summary>
@@ -33,7 +33,7 @@ public class EnemySpawner : MonoBehaviour
         
         randomNumber();
         
-        a=Random.Range(0,20);
+        diziIndex=Random.Range(0,20);
         diziRand = Random.Range(0, 2);
         if (PlayerPrefs.GetInt("highScore")>= 550 && PlayerPrefs.GetInt("highScore")<1000) {
             delayTimer = 2.5f;
@@ -68,22 +68,22 @@ public class EnemySpawner : MonoBehaviour
                 if (diziRand == 0)
                 {
                     Vector3 creatSpawnPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
-                    carNo = dizi[a];
-                    a++;
+                    carNo = dizi[diziIndex];
+                    diziIndex++;
                     Instantiate(cars[carNo], creatSpawnPos, transform.rotation);
                 }
                 else
                 {
                     Vector3 creatSpawnPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
-                    carNo = dizi1[a];
-                    a++;
+                    carNo = dizi1[diziIndex];
+                    diziIndex++;
                     Instantiate(cars[carNo], creatSpawnPos, transform.rotation);
                 }
 
                 // Past the end, restart at a random position and maybe switch sequence.
-                if (a >= dizi.Length)
+                if (diziIndex >= dizi.Length)
                 {
-                    a = Random.Range(0,22);
+                    diziIndex = Random.Range(0,22);
                     diziRand = Random.Range(0, 2);
                 }
                 
