@@ -28,19 +28,16 @@ public class DecorateSpawner : MonoBehaviour
                 // random prop.
                 if (enmsp.randomDecorate == 0)
                 {
-                    // Copies the spawner position so props appear at its transform.
-                    Vector3 position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                     buildingNo = 0;
-                    Instantiate(Decorate[buildingNo], position, transform.rotation);
+                    Instantiate(Decorate[buildingNo], transform.position, transform.rotation);
                     timer = delayTimer;
                 }
                 else
                 {
-                    Vector3 position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                     // Random.Range with ints excludes 10, so Decorate needs at least 10 entries
                     // (indexes 1-9).
                     buildingNo = Random.Range(1, 10);
-                    Instantiate(Decorate[buildingNo], position, transform.rotation);
+                    Instantiate(Decorate[buildingNo], transform.position, transform.rotation);
                     timer = delayTimer;
                     // Resets to the default prop 0.7 s later, before the next 1.5 s spawn.
                     Invoke("returnDecorate", 0.7f);

@@ -67,17 +67,15 @@ public class EnemySpawner : MonoBehaviour
             {
                 if (diziRand == 0)
                 {
-                    Vector3 creatSpawnPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
                     carNo = dizi[diziIndex];
                     diziIndex++;
-                    Instantiate(cars[carNo], creatSpawnPos, transform.rotation);
+                    Instantiate(cars[carNo], transform.position, transform.rotation);
                 }
                 else
                 {
-                    Vector3 creatSpawnPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
                     carNo = dizi1[diziIndex];
                     diziIndex++;
-                    Instantiate(cars[carNo], creatSpawnPos, transform.rotation);
+                    Instantiate(cars[carNo], transform.position, transform.rotation);
                 }
 
                 // Past the end, restart at a random position and maybe switch sequence.

@@ -18,8 +18,7 @@ public class admobreklam1 : MonoBehaviour
             {
                 MobileAds.Initialize("YOUR_ADMOB_APP_ID");
                 reklamObjesi = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
-                AdRequest reklamiAl = new AdRequest.Builder().Build();
-                this.reklamObjesi.LoadAd(reklamiAl);;
+                reklamObjesi.LoadAd(new AdRequest.Builder().Build());
 
             }
             //reklam objenin aktif olmadığı anlarda req motorunun çalışmasını engelliyor. zaten boşu boşuna motor çalışmıyor.sadece ölünce reklam getiriyor.

@@ -51,35 +51,27 @@ public class buildingSpawner : MonoBehaviour
                 // spawns and the timer is not reset.
                 if (enmsp.random == 1)
                 {
-                    Vector3 transformm = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-
                     buildingNo = Random.Range(0, 6);
-                    Instantiate(Building[buildingNo], transformm, transform.rotation);
+                    Instantiate(Building[buildingNo], transform.position, transform.rotation);
                     timer = delayTimer;
                 }
                 else if (enmsp.random == 0)
                 {
-                    Vector3 transformm = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-
                     buildingNo = Random.Range(6, 13);
-                    Instantiate(Building[buildingNo], transformm, transform.rotation);
+                    Instantiate(Building[buildingNo], transform.position, transform.rotation);
                     timer = delayTimer;
                 }
                 else if (enmsp.random == 2)
                 {
-                    Vector3 transformm = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-
                     buildingNo = Random.Range(13, 17);
-                    Instantiate(Building[buildingNo], transformm, transform.rotation);
+                    Instantiate(Building[buildingNo], transform.position, transform.rotation);
                     timer = delayTimer;
 
                 }
                 else if (enmsp.random == 3)
                 {
-                    Vector3 transformm = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-
                     buildingNo = Random.Range(17, 21);
-                    Instantiate(Building[buildingNo], transformm, transform.rotation);
+                    Instantiate(Building[buildingNo], transform.position, transform.rotation);
                     timer = delayTimer;
                     // After 0.3s, moves off group 3 to a random value from 0 to 2.
                     Invoke("returnBuildRandom1", .3f);
