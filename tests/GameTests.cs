@@ -8,11 +8,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of the game, played through the example's scenes and commands, then the rules they rest on.
+/// The game played through the example's scenes and commands, then the rules it rests on.
 /// </summary>
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.DeleteAll();
         uiManager.deathCount = 0;
